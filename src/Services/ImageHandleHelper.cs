@@ -1,6 +1,5 @@
 using System.IO;
 using System.Threading;
-using System.Threading.Channels;
 
 namespace ImageConvertTsPlugin.Services
 {
