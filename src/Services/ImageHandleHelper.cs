@@ -54,7 +54,7 @@ namespace ImageConvertTsPlugin.Services
             byte[] data = new byte[150];
 
             // Inputs shorter than 150 bytes leave the rest of the buffer zero.
-            stream.Read(data, 0, 150);
+            stream.Read(data, 0, data.Length);
 
             if (data[0] == 0x89 && data[1] == 0x50)
             {
